@@ -1,0 +1,10 @@
+namespace ClipperLib
+{
+	public enum ClipType
+	{
+		ctIntersection,
+		ctUnion,
+		ctDifference,
+		ctXor
+	}
+}

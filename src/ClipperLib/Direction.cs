@@ -1,0 +1,8 @@
+namespace ClipperLib
+{
+	internal enum Direction
+	{
+		dRightToLeft,
+		dLeftToRight
+	}
+}

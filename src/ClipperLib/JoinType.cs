@@ -1,0 +1,9 @@
+namespace ClipperLib
+{
+	public enum JoinType
+	{
+		jtSquare,
+		jtRound,
+		jtMiter
+	}
+}

@@ -1,0 +1,8 @@
+namespace ClipperLib
+{
+	public enum PolyType
+	{
+		ptSubject,
+		ptClip
+	}
+}

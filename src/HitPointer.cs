@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class HitPointer : AlveVioSingle<HitPointer>
+{
+    private void Start()
+    {
+    }
+}

@@ -1,0 +1,4 @@
+public interface IBeAttack
+{
+	void BeAttack();
+}

@@ -1,0 +1,4 @@
+public interface IEquipBalloon
+{
+	void EquipBalloon(BalloonComponent go);
+}

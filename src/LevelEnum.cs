@@ -1,0 +1,5 @@
+public enum LevelEnum
+{
+	Cube,
+	Soil
+}

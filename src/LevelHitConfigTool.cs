@@ -1,0 +1,10 @@
+using UnityEngine;
+using Sirenix.OdinInspector;
+using Sirenix.Serialization;
+
+/// <summary>
+/// Declares no fields or methods, so adding it to an object changes no behaviour.
+/// </summary>
+public class LevelHitConfigTool : MonoBehaviour
+{
+}

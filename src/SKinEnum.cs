@@ -1,0 +1,5 @@
+public enum SKinEnum
+{
+	Play,
+	Enemy
+}

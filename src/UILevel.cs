@@ -1,0 +1,6 @@
+public enum UILevel
+{
+	Default,
+	Top,
+	Middle
+}
