@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using UniRx;
-using Userdata;
-using UnityEngine.SceneManagement;
 
 
 /// <summary>

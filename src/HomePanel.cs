@@ -2,7 +2,6 @@ using System;
 using DG.Tweening;
 using Lean.Pool;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 

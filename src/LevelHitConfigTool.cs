@@ -1,6 +1,5 @@
 using UnityEngine;
 using Sirenix.OdinInspector;
-using Sirenix.Serialization;
 
 /// <summary>
 /// Declares no fields or methods, so adding it to an object changes no behaviour.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using Lean.Pool;
-using UnityEngine.Playables;
 /// <summary>
 /// Base class for walking attackers. Subclasses decide when to walk and how to move; Update runs
 /// that choice every frame.

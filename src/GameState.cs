@@ -1,6 +1,0 @@
-public enum GameState
-{
-	Main,
-	Play,
-	Settlement
-}

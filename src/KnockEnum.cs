@@ -1,8 +1,0 @@
-public enum KnockEnum
-{
-	/// <summary>
-	/// Lower-case names; the set has exactly two members.
-	/// </summary>
-	five,
-	seven
-}
