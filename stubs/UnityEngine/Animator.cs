@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        public float speed = 1f;
         private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         private readonly Dictionary<string, int> ints = new Dictionary<string, int>();
 

@@ -19,7 +19,7 @@ namespace UnityEngine
         /// </summary>
         public static void SimulateTouch(Vector2 screenPosition)
         {
-            touches.Add(new Touch { fingerId = touches.Count, position = screenPosition, phase = TouchPhase.Began });
+            touches.Add(new Touch { position = screenPosition, phase = TouchPhase.Began });
         }
 
         /// <summary>
@@ -39,7 +39,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public TouchPhase phase { get; set; }
     }

@@ -13,12 +13,4 @@ namespace UnityEngine.UI
     public class HorizontalLayoutGroup : LayoutGroup
     {
     }
-
-    public class VerticalLayoutGroup : LayoutGroup
-    {
-    }
-
-    public class GridLayoutGroup : LayoutGroup
-    {
-    }
 }

@@ -14,16 +14,6 @@ namespace UnityEngine.Events
             calls += call;
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            calls -= call;
-        }
-
-        public void RemoveAllListeners()
-        {
-            calls = null;
-        }
-
         public void Invoke()
         {
             calls?.Invoke();
@@ -37,16 +27,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call)
         {
             calls += call;
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            calls -= call;
-        }
-
-        public void RemoveAllListeners()
-        {
-            calls = null;
         }
 
         public void Invoke(T0 arg0)
