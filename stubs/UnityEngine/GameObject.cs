@@ -1,6 +1,7 @@
 // Stand-in for Unity's GameObject (not the engine): components, activation and the scene's object list.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -128,6 +129,11 @@ namespace UnityEngine
                 }
             }
             return default;
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return components.OfType<T>().ToArray();
         }
 
         public Component GetComponent(Type type)
