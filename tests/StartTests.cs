@@ -7,6 +7,7 @@ public class StartTests : GameTest
     [Fact]
     public void TheSceneStartsOnTheHomeScreenWithTheLevelBehindIt()
     {
+        QualitySettings.SetQualityLevel(3);
         StartGame();
 
         var screen = Show();
@@ -14,6 +15,6 @@ public class StartTests : GameTest
         Assert.Contains("sumMoneny_text: 0", screen);
         Assert.Contains("好人 (好人)", screen);
         Assert.Contains("StartWithAppKeyAndChannelId", Analytics.Calls[0]);
-        Assert.Equal(0, QualitySettings.GetQualityLevel());
+        Assert.Equal(0, QualitySettings.GetQualityLevel()); // two cores here: a low device
     }
 }
