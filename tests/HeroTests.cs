@@ -10,7 +10,7 @@ public class HeroTests : GameTest
     /// Builds a level piece as a level holds it: a walker gets a muzzle and a skin with an Animator,
     /// any other piece is a trigger; then it is put under the level and woken.
     /// </summary>
-    internal static T Piece<T>(ComponentEnum kind, float x, float y, Action<T> set = null) where T : ComponentBase
+    public static T Piece<T>(ComponentEnum kind, float x, float y, Action<T> set = null) where T : ComponentBase
     {
         var go = new GameObject(kind.ToString());
         go.SetActive(false);
