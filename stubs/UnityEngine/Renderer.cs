@@ -90,6 +90,11 @@ namespace UnityEngine
         {
             floats[nameID] = value;
         }
+
+        public float GetFloat(int nameID)
+        {
+            return floats.TryGetValue(nameID, out var value) ? value : 0f;
+        }
     }
 
     public static class Shader
