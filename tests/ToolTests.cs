@@ -54,7 +54,7 @@ public class ToolTests : GameTest
     }
 
     [Fact]
-    public void TwoFingersBreakTwoBricksInOneFrame()
+    public void EveryTouchOfAFrameBreaksTheBrickUnderIt()
     {
         StartGame();
         Click("Start");
