@@ -13,7 +13,7 @@ public class PieceTests : GameTest
     /// Builds a piece as a level holds it: inactive under the level, a 1x1 box, its script and
     /// fields, then activated so that Awake and Start run as on a level load.
     /// </summary>
-    public static T Piece<T>(ComponentEnum kind, float x, float y, Action<T> setup = null) where T : ComponentBase
+    static T Piece<T>(ComponentEnum kind, float x, float y, Action<T> setup = null) where T : ComponentBase
     {
         var go = new GameObject(kind.ToString());
         go.SetActive(false);
@@ -124,7 +124,6 @@ public class PieceTests : GameTest
     public void VolcanoWindAndIcePitonReachTheFirstBlockOnTheirLine()
     {
         StartGame();
-        var level = Object.FindObjectOfType<GameLevelController>().transform;
         var flame = new GameObject("HuoYanEff").transform;
         Piece<VolcanoComponent>(火山, 50, 0, v =>
         {
@@ -329,5 +328,57 @@ public class PieceTests : GameTest
         Wait(0.5f);
 
         Assert.True(javelin == null);
+    }
+
+    [Fact]
+    public void OnTheTwentiethLevelTheKnockCubeTakesTheNextMaterialOnceAndAHitBrickPulses()
+    {
+        JsonTool.Save(new GameData { GameLevel = 20 });
+        var cubeIds = new List<int>();
+        TypeEventSystem.Register<GenerateCube>(e => cubeIds.Add(e.cubeID));
+        StartGame();
+        var five = Resources.Load<Material>("zhuans/MeshFilter/five");
+
+        var cube = Object.FindObjectOfType<GameLevelController>().GetKnockCubePath().GetComponent<KnockCube>();
+
+        Assert.Same(five, cube.GetComponent<MeshRenderer>().sharedMaterial);
+        Assert.Equal("five (Instance)", Object.FindObjectOfType<DestructibleTerrain>().GetComponentInChildren<MeshRenderer>().material.name);
+        Assert.Equal(new[] { 1 }, cubeIds);
+        Assert.Equal(1, PlayerPrefs.GetInt("KnockEnum"));
+        Assert.Equal(KnockEnum.five, new GameObject().AddComponent<GameLevelController>().knockenum);
+
+        cube.Hit();
+        Wait(0.5f);
+
+        var tint = cube.GetComponent<MeshRenderer>().material.color;
+        Assert.True(tint.r == 1 && tint.g > 0.3f && tint.g == tint.b);
+        Assert.Equal(Color.white, five.color);
+    }
+
+    [Fact]
+    public void AnIcePitonHangsWhileABrickHidesItsTargetButNotBehindAnAirWall()
+    {
+        StartGame();
+        var level = Object.FindObjectOfType<GameLevelController>().transform;
+        var bad = Object.FindObjectOfType<BadPersonComponent>();
+        var pitons = new List<IcePitonCompont>();
+        foreach (var (x, between) in new[] { (160, 砖块), (170, 空气墙) })
+        {
+            Piece<ComponentBase>(地板, x, -1);
+            Object.Instantiate(bad.gameObject, new Vector3(x, -0.5f, 0), Quaternion.identity, level);
+            Piece<ComponentBase>(between, x, 2);
+            pitons.Add(Piece<IcePitonCompont>(冰锥, x, 4, p =>
+            {
+                p.transform.eulerAngles = new Vector3(0, 0, 180);
+                p.CanInfluenceComponent = new List<ComponentEnum> { 坏人 };
+                var shard = new GameObject("shard", typeof(Rigidbody2D));
+                shard.GetComponent<Rigidbody2D>().gravityScale = 0;
+                shard.transform.SetParent(p.transform, false);
+            }));
+        }
+        Wait(0.1f);
+
+        Assert.True(pitons[0].IsCastDown);
+        Assert.False(pitons[1].IsCastDown);
     }
 }
