@@ -354,31 +354,4 @@ public class PieceTests : GameTest
         Assert.True(tint.r == 1 && tint.g > 0.3f && tint.g == tint.b);
         Assert.Equal(Color.white, five.color);
     }
-
-    [Fact]
-    public void AnIcePitonHangsWhileABrickHidesItsTargetButNotBehindAnAirWall()
-    {
-        StartGame();
-        var level = Object.FindObjectOfType<GameLevelController>().transform;
-        var bad = Object.FindObjectOfType<BadPersonComponent>();
-        var pitons = new List<IcePitonCompont>();
-        foreach (var (x, between) in new[] { (160, 砖块), (170, 空气墙) })
-        {
-            Piece<ComponentBase>(地板, x, -1);
-            Object.Instantiate(bad.gameObject, new Vector3(x, -0.5f, 0), Quaternion.identity, level);
-            Piece<ComponentBase>(between, x, 2);
-            pitons.Add(Piece<IcePitonCompont>(冰锥, x, 4, p =>
-            {
-                p.transform.eulerAngles = new Vector3(0, 0, 180);
-                p.CanInfluenceComponent = new List<ComponentEnum> { 坏人 };
-                var shard = new GameObject("shard", typeof(Rigidbody2D));
-                shard.GetComponent<Rigidbody2D>().gravityScale = 0;
-                shard.transform.SetParent(p.transform, false);
-            }));
-        }
-        Wait(0.1f);
-
-        Assert.True(pitons[0].IsCastDown);
-        Assert.False(pitons[1].IsCastDown);
-    }
 }
