@@ -15,11 +15,6 @@ namespace UnityEngine
             Console.Out.WriteLine(message);
         }
 
-        public static void LogError(object message)
-        {
-            Console.Out.WriteLine(message);
-        }
-
         public static void LogException(Exception exception)
         {
             Console.Out.WriteLine(exception);
