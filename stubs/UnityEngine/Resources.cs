@@ -18,8 +18,6 @@ namespace UnityEngine
 
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 
-        public static Object Load(string path) => Load(path, typeof(Object));
-
         public static Object Load(string path, Type type)
         {
             if (typeof(Component).IsAssignableFrom(type))
@@ -28,7 +26,7 @@ namespace UnityEngine
             }
             var file = Path.Combine(Root, path);
             bool art = File.Exists(file + ".png");
-            var key = file + "|" + (art || type == typeof(TextAsset) ? type.Name : "");
+            var key = file + "|" + (art ? type.Name : "");
             if (!cache.TryGetValue(key, out var asset))
             {
                 asset = Read(file, type);
@@ -46,11 +44,6 @@ namespace UnityEngine
         static Object Read(string file, Type type)
         {
             var name = Path.GetFileName(file);
-            if (type == typeof(TextAsset))
-            {
-                var text = new[] { ".txt", ".json", ".bytes", ".csv" }.Select(e => file + e).FirstOrDefault(File.Exists);
-                return text == null ? null : new TextAsset(File.ReadAllText(text)) { name = name };
-            }
             if (File.Exists(file + ".json"))
             {
                 using var doc = JsonDocument.Parse(File.ReadAllText(file + ".json"));
@@ -213,7 +206,7 @@ namespace UnityEngine
             {
                 return Convert.ChangeType(v.GetDouble(), type);
             }
-            if (type == typeof(Vector2) || type == typeof(Vector3) || type == typeof(Color) || type == typeof(Quaternion))
+            if (type == typeof(Vector2) || type == typeof(Vector3) || type == typeof(Color))
             {
                 var f = v.EnumerateArray().Select(e => (float)e.GetDouble()).ToArray();
                 float At(int i, float otherwise) => i < f.Length ? f[i] : otherwise;
@@ -225,11 +218,7 @@ namespace UnityEngine
                 {
                     return new Vector3(f[0], f[1], At(2, 0));
                 }
-                if (type == typeof(Color))
-                {
-                    return new Color(f[0], f[1], f[2], At(3, 1));
-                }
-                return f.Length == 4 ? new Quaternion(f[0], f[1], f[2], f[3]) : Quaternion.Euler(f[0], f[1], f[2]);
+                return new Color(f[0], f[1], f[2], At(3, 1));
             }
             if (typeof(Object).IsAssignableFrom(type))
             {
@@ -257,17 +246,6 @@ namespace UnityEngine
                     list.Add(Value(e, type.GetGenericArguments()[0], root));
                 }
                 return list;
-            }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Dictionary<,>))
-            {
-                var args = type.GetGenericArguments();
-                var dictionary = (IDictionary)Activator.CreateInstance(type);
-                foreach (var p in v.EnumerateObject())
-                {
-                    var key = args[0] == typeof(string) ? p.Name : args[0].IsEnum ? Enum.Parse(args[0], p.Name) : Convert.ChangeType(p.Name, args[0]);
-                    dictionary[key] = Value(p.Value, args[1], root);
-                }
-                return dictionary;
             }
             var instance = Create(type);
             Fill(instance, v, root);

@@ -1,15 +1,7 @@
-// Stand-in for Unity's TextAsset (not the engine).
+// Stand-in for Unity's TextAsset (not the engine): GameConfigManager names it; nothing reads one.
 namespace UnityEngine
 {
     public class TextAsset : Object
     {
-        public TextAsset(string text)
-        {
-            this.text = text;
-        }
-
-        public string text { get; }
-
-        public override string ToString() => text;
     }
 }
