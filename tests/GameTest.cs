@@ -57,15 +57,29 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>
-    /// What the start's `show` prints.
+    /// What the game prints while it does the given work.
     /// </summary>
-    protected static string Show()
+    protected static string Logged(Action work)
     {
         var output = Console.Out;
         var text = new StringWriter();
         Console.SetOut(text);
-        Program.Show();
-        Console.SetOut(output);
+        try
+        {
+            work();
+        }
+        finally
+        {
+            Console.SetOut(output);
+        }
         return text.ToString();
+    }
+
+    /// <summary>
+    /// What the start's `show` prints.
+    /// </summary>
+    protected static string Show()
+    {
+        return Logged(Program.Show);
     }
 }

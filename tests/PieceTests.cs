@@ -339,9 +339,16 @@ public class PieceTests : GameTest
         StartGame();
         var five = Resources.Load<Material>("zhuans/MeshFilter/five");
 
-        var cube = Object.FindObjectOfType<GameLevelController>().GetKnockCubePath().GetComponent<KnockCube>();
+        KnockCube cube = null;
+        var log = Logged(() =>
+        {
+            cube = Object.FindObjectOfType<GameLevelController>().GetKnockCubePath().GetComponent<KnockCube>();
+            Wait(0.1f);
+        });
 
-        Assert.Same(five, cube.GetComponent<MeshRenderer>().sharedMaterial);
+        Assert.DoesNotContain("Exception", log);
+        Assert.Equal("five(Clone)", cube.name);
+        Assert.Equal("five (Instance)", cube.GetComponent<MeshRenderer>().sharedMaterial.name);
         Assert.Equal("five (Instance)", Object.FindObjectOfType<DestructibleTerrain>().GetComponentInChildren<MeshRenderer>().material.name);
         Assert.Equal(new[] { 1 }, cubeIds);
         Assert.Equal(1, PlayerPrefs.GetInt("KnockEnum"));

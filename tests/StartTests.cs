@@ -8,6 +8,8 @@ public class StartTests : GameTest
     public void TheSceneStartsOnTheHomeScreenWithTheLevelBehindIt()
     {
         QualitySettings.SetQualityLevel(3);
+        SystemInfo.processorCount = 4;
+        SystemInfo.systemMemorySize = 4096;
         StartGame();
 
         var screen = Show();
@@ -15,6 +17,6 @@ public class StartTests : GameTest
         Assert.Contains("sumMoneny_text: 0", screen);
         Assert.Contains("好人 (好人)", screen);
         Assert.Contains("StartWithAppKeyAndChannelId", Analytics.Calls[0]);
-        Assert.Equal(0, QualitySettings.GetQualityLevel()); // two cores here: a low device
+        Assert.Equal(2, QualitySettings.GetQualityLevel()); // four cores and 4 GB: a mid device
     }
 }

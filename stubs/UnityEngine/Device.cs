@@ -11,8 +11,8 @@ namespace UnityEngine
 
     public static class SystemInfo
     {
-        public static int processorCount => Environment.ProcessorCount;
-        public static int systemMemorySize => (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024));
+        public static int processorCount { get; set; } = Environment.ProcessorCount;
+        public static int systemMemorySize { get; set; } = (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024));
     }
 
     public static class QualitySettings

@@ -81,7 +81,7 @@ namespace UnityEngine
                 var id = System.Text.Encoding.ASCII.GetString(b, at, 4);
                 if (id == "fmt ")
                 {
-                    byteRate = BitConverter.ToInt32(b, at + 12);
+                    byteRate = BitConverter.ToInt32(b, at + 16);
                 }
                 else if (id == "data")
                 {
