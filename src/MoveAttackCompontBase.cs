@@ -103,8 +103,8 @@ public class LineMove : MoveAttackCompontBase
 
             var tran = transform.position;
             tran = new Vector2(tran.x + moveSpeed * Time.deltaTime, tran.y);
-            transform.Translate(transform.right * Time.deltaTime * moveSpeed, Space.World) ;
-            // A blocker within the turn distance behind the actor flips its speed and turns it 180
+            transform.position = tran;
+            // A blocker within the turn distance ahead of the actor flips its speed and turns it 180
             // degrees about y.
             if (!TurnLinecast(false))
             {

@@ -44,23 +44,32 @@ public class HeroTests : GameTest
     }
 
     [Fact]
-    public void HeroWalksOnItsBrickTurnsAtAWallBehindThenFallsOntoTheSpikesAndDies()
+    public void HeroWalksToTheMiddleWallTurnsBackToTheOtherThenFallsOntoTheSpikesAndDies()
     {
         StartGame();
-        var hero = Hero(-4.4f, true);
+        var hero = Hero(-5, true);
         var body = hero.gameObject;
         Object.Destroy(GameObject.Find("砖块 (2)"));
         Object.Destroy(GameObject.Find("砖块 (3)"));
-        Piece<ComponentBase>(ComponentEnum.墙, -5.2f, -3);
+        Piece<ComponentBase>(ComponentEnum.墙, -1, -3);
         Click("Start");
 
-        Wait(0.55f);
-        Assert.True(hero.transform.position.x > -4.35f);
+        var xs = Enumerable.Range(0, 70).Select(_ =>
+        {
+            Wait(0.1f);
+            Assert.True(hero.moveSpeed * -hero.transform.right.x > 0);
+            return hero.transform.position.x;
+        }).ToList();
+        var turn = xs.IndexOf(xs.Max());
+        var back = xs.IndexOf(xs.Skip(turn).Min());
+        Assert.InRange(xs[turn], -2.5f, -2f);
+        Assert.InRange(xs[back], -5.2f, -4.8f);
+        Assert.True(xs[69] > xs[back] + 0.3f);
         Assert.Equal(-3f, hero.transform.position.y, 1);
         Assert.True(hero.ani.GetBool("walk"));
-        Assert.True(hero.moveSpeed < 0 && hero.transform.right.x < 0);
 
-        Tap(-3.8f, -3.8f);
+        while (hero.moveSpeed > 0 || hero.transform.position.x > -3.5f) Wait(0.05f);
+        Tap(-4, -3.5f);
         Wait(1);
         Assert.Null(GameObject.Find("砖块 (1)"));
         Assert.True(body.transform.position.y < -4);

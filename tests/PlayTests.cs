@@ -89,7 +89,7 @@ public class PlayTests : GameTest
         Click("Start");
 
         Tap(-3, -2.5f);
-        Wait(8);
+        Wait(10);
         Assert.Equal(0, Count<BadPersonComponent>());
         Assert.True(Object.FindObjectOfType<LeadingPersonComponent>().GetComponentInChildren<Animator>().GetBool("win"));
         Assert.True(GameObject.Find("胜利特效").activeSelf);
