@@ -1,12 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// 气球: a carrier that can take it (IEquipBalloon) takes it on contact; a hit pops it.
+/// 气球: a carrier that can take it (IEquipBalloon) takes it on contact and does not fall while it
+/// holds it; a hit pops it.
 /// </summary>
 public class BalloonComponent : ComponentBase, IDeath
 {
     public bool IsDes { get; set; }
     LeadingPersonComponent carrier;
+    Rigidbody2D carrierBody;
+    float carrierGravity;
 
     /// <summary>
     /// Fastens the balloon at the carrier's place, as FlyComponent.Equip does.
@@ -32,17 +35,25 @@ public class BalloonComponent : ComponentBase, IDeath
         if (collision is IEquipBalloon equipBalloon)
         {
             carrier = collision as LeadingPersonComponent;
+            carrierBody = collision.GetComponent<Rigidbody2D>();
+            carrierGravity = carrierBody.gravityScale;
+            carrierBody.gravityScale = 0;
+            carrierBody.velocity = Vector2.zero;
             equipBalloon.EquipBalloon(this);
         }
     }
 
     /// <summary>
-    /// 气球爆了: the hero carrying it lets go.
+    /// 气球爆了: the hero carrying it lets go and falls again.
     /// </summary>
     public void Death()
     {
         IsDes = true;
         carrier?.DisBallon();
+        if (carrierBody != null)
+        {
+            carrierBody.gravityScale = carrierGravity;
+        }
         Destroy(gameObject);
     }
 }

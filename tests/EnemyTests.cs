@@ -7,6 +7,7 @@ public class EnemyTests : GameTest
 {
     [Theory]
     [InlineData(typeof(BadPersonComponent), ComponentEnum.坏人, AttackEnum.BadNear)]
+    [InlineData(typeof(BadPersonComponent), ComponentEnum.坏人, AttackEnum.BadLong)]
     [InlineData(typeof(WolfComponent), ComponentEnum.狼, AttackEnum.WolfNear)]
     [InlineData(typeof(TigerCompont), ComponentEnum.老虎, AttackEnum.TigerNear)]
     [InlineData(typeof(BeeComponent), ComponentEnum.蜜蜂, AttackEnum.BeeNear)]
@@ -24,6 +25,7 @@ public class EnemyTests : GameTest
         var enemy = (MoveAttackCompontBase)typeof(HeroTests).GetMethod("Piece").MakeGenericMethod(type)
             .Invoke(null, new object[] { kind, 0.8f, -3f, null });
         ((CanAttackEnum)enemy).AttackEnum = rank;
+        (enemy as BadPersonComponent)?.bulletPrefab = Resources.Load<GameObject>("敌人的子弹");
 
         Wait(0.1f);
         Assert.True(enemy.ani.GetBool("attack"));

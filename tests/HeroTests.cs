@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -81,27 +82,24 @@ public class HeroTests : GameTest
     }
 
     [Fact]
-    public void HeroNearWeaponSparesAHigherRankedBadPersonUntilAPillRaisesItsRank()
+    public void APillRaisesTheHeroAboveABadLongThatHoldsItsFireAndDies()
     {
         StartGame();
         var hero = Hero();
-        var bad = Piece<BadPersonComponent>(ComponentEnum.坏人, 0.8f, -3, b =>
-        {
-            b._attackEnum = AttackEnum.BadLong;
-            b.bulletPrefab = Resources.Load<GameObject>("子弹");
-        });
-
-        Wait(1);
-        Assert.False(bad.IsDes);
-        Assert.False(hero.ani.GetBool("attack"));
-        Assert.NotNull(GameObject.Find("子弹(Clone)"));
-
         var pill = Piece<PillComponent>(ComponentEnum.药丸, 0, -3);
         Wait(1.2f);
         Assert.True(pill == null);
         Assert.Equal(20, hero.AttackMultiples);
         Assert.Equal(0.6f, hero.脚下腾空判断范围, 3);
         Assert.Equal(2f, hero.transform.localScale.x, 2);
+
+        var bad = Piece<BadPersonComponent>(ComponentEnum.坏人, 0.8f, -3, b =>
+        {
+            b._attackEnum = AttackEnum.BadLong;
+            b.bulletPrefab = Resources.Load<GameObject>("敌人的子弹");
+        });
+        Wait(1);
+        Assert.Null(GameObject.Find("敌人的子弹(Clone)"));
         Assert.True(hero.ani.GetBool("attack"));
         Assert.True(bad.IsDes);
     }
@@ -127,17 +125,41 @@ public class HeroTests : GameTest
         Assert.True(far.IsDes);
         Assert.Equal(AttackEnum.Null, hero.AttackEnum);
         Assert.Null(hero.GetComponentInChildren<JavelinWeapon>());
-
-        hero.EquipWeapon(AttackEnum.PlayerLong);
-        Piece<BadPersonComponent>(ComponentEnum.坏人, 3, -3);
-        Wait(0.25f);
-        var bullet = GameObject.Find("子弹(Clone)");
-        Assert.True(bullet.transform.position.x > hero.muzzle.position.x);
-        Assert.True(bullet.GetComponent<Rigidbody2D>().velocity.x > 0);
     }
 
     [Fact]
-    public void BambooCopterLiftsTheHeroAndABalloonHoldsItUntilItPops()
+    public void PistolBulletsKillTheBadPersonAndStopAtTheWallBehindIt()
+    {
+        StartGame();
+        var hero = Hero();
+        hero.EquipWeapon(AttackEnum.PlayerLong);
+        var bad = Piece<BadPersonComponent>(ComponentEnum.坏人, 3, -3);
+        Piece<ComponentBase>(ComponentEnum.墙, 4.5f, -3);
+        var shots = new HashSet<BulletComponent>();
+        void Watch(float seconds)
+        {
+            for (var i = 0; i < seconds / 0.05f; i++)
+            {
+                Wait(0.05f);
+                shots.UnionWith(Object.FindObjectsOfType<BulletComponent>());
+                Assert.All(shots, b => Assert.True(b == null || b.transform.position.x < 4.2f));
+            }
+        }
+
+        Watch(1);
+        Assert.True(bad.IsDes);
+        Watch(2);
+        Assert.True(bad == null);
+
+        var stray = Object.Instantiate(Resources.Load<GameObject>("子弹"), hero.muzzle.position, Quaternion.identity);
+        stray.GetComponent<Rigidbody2D>().velocity = new Vector2(9, 0);
+        shots.Add(stray.GetComponent<BulletComponent>());
+        Watch(1);
+        Assert.True(stray == null);
+    }
+
+    [Fact]
+    public void BambooCopterLiftsTheHeroThatWalksOnInTheAir()
     {
         StartGame();
         var hero = Hero(0, true);
@@ -150,18 +172,28 @@ public class HeroTests : GameTest
         Wait(0.5f);
         Assert.True(hero.transform.position.x > x + 0.3f);
         Assert.Equal(-2f, hero.transform.position.y, 1);
+    }
 
-        var balloon = Piece<BalloonComponent>(ComponentEnum.气球, hero.transform.position.x, -2);
+    [Fact]
+    public void ABalloonHoldsTheHeroUpOverItsBrokenBrickUntilItPops()
+    {
+        StartGame();
+        var hero = Hero(-4.1f, true);
+        var body = hero.gameObject;
+        Click("Start");
+        var balloon = Piece<BalloonComponent>(ComponentEnum.气球, -4.1f, -3);
         Wait(0.1f);
         Assert.Equal(hero.equipPlace, balloon.transform.parent);
-        x = hero.transform.position.x;
-        Wait(0.5f);
-        Assert.Equal(x, hero.transform.position.x, 3);
+
+        Tap(-4, -3.5f);
+        Wait(1);
+        Assert.Null(GameObject.Find("砖块 (1)"));
+        Assert.Equal(new Vector3(-4.1f, -3, 0), hero.transform.position);
 
         balloon.BeAttack();
-        Wait(0.5f);
-        Assert.True(balloon == null);
-        Assert.True(hero.transform.position.x > x + 0.3f);
+        Wait(1);
+        Assert.True(balloon == null && hero == null);
+        Assert.True(body.transform.position.y < -4);
     }
 
     [Fact]
