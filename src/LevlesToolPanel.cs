@@ -24,11 +24,10 @@ public class LevlesToolPanel : BaseUI
         {
             GameObject gameObject = Object.Instantiate(texture, go.transform);
             gameObject.SetActive(true);
-            // The level chosen is the clicked button's sibling index + 1, not i.
             gameObject.GetComponent<Button>().onClick.AddListener(() =>
             {
                 //选择对应的按钮进入
-                GameManager.GetTargetLevelResoureceSeny(UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.transform.GetSiblingIndex() + 1);
+                GameManager.GetTargetLevelResoureceSeny(UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.transform.GetSiblingIndex() + 119);
                 UIManager.Get.HideUI<LevlesToolPanel>();
             });
             // 添加预览

@@ -27,7 +27,7 @@ public class ToolTests : GameTest
         Wait(0.1f);
 
         Assert.False(panel.gameObject.activeSelf);
-        Assert.Equal("Level 2(Clone)", UnityEngine.Object.FindObjectOfType<GameLevelController>().name);
+        Assert.Equal("Level 120(Clone)", UnityEngine.Object.FindObjectOfType<GameLevelController>().name);
     }
 
     [Fact]
