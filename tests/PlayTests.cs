@@ -113,6 +113,7 @@ public class PlayTests : GameTest
         Wait(2);
 
         Assert.Contains("loseShowBut/restart [button]", Show());
+        Assert.DoesNotContain("testRestart", Show());
         Assert.Equal(1, GameManager.LoseNum);
         Assert.Contains("FailLevel 1", Analytics.Calls);
         Assert.Equal(1, Saved.GameLevel);
