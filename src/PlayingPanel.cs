@@ -103,6 +103,7 @@ public class PlayingPanel : BaseUI
         }
         else
         {
+            DOTween.Kill("da");
             jump.transform.localScale = Vector3.one;
         }
 

@@ -130,11 +130,15 @@ public class PlayTests : GameTest
         Assert.Contains("Tooltip(Clone)/Text: 等一会在点我！", Show());
         Wait(2);
         GameManager.LoseNum = 3;
+        Click("GoHome");
+        Click("Start");
+        Wait(0.5f);
+        Assert.True(GameObject.Find("jump").transform.localScale.x > 1.05f);
         Click("jump");
         Assert.Contains("PlayingPanel(Clone)/level_text: 第2关", Show());
         Assert.Equal(2, Saved.GameLevel);
         Wait(0.5f);
-        Assert.True(GameObject.Find("jump").transform.localScale.x > 1.05f);
+        Assert.Equal(Vector3.one, GameObject.Find("jump").transform.localScale);
 
         Click("GoHome");
         Assert.Contains("HomePanel(Clone)/level_text: 第2关", Show());

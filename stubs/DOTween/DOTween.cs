@@ -33,6 +33,11 @@ namespace DG.Tweening
             return count;
         }
 
+        public static int Kill(object id)
+        {
+            return tweens.RemoveAll(tween => Equals(tween.id, id));
+        }
+
         internal static T Add<T>(T tween) where T : Tween
         {
             tweens.Add(tween);
