@@ -65,6 +65,8 @@ public class ShopPanel : BaseUI
             enemyShopPanel.GetComponentInChildren<ScrollPageTool>().ChangePage(GameConfigManager.Get.ShopSkinConfig.EnemyskinConfigs.FindIndex(0, (x) => x.SkinID == GameDataManager.Get.GameData.EnemyCurrSkinId) / 6, false);
         });
 
+        GenerateGrid();
+
         // Setting isOn last makes the toggle listener run once, so the hero panel opens on the
         // page of the skin in use with that skin selected.
         playToggle.isOn = true;
@@ -94,9 +96,6 @@ public class ShopPanel : BaseUI
             }
             
         });
-        // Runs after the toggles are set, so the first RefreshCurrSkinView pass finds empty
-        // dictionaries.
-        GenerateGrid();
 
         TypeEventSystem.Register<RefreshMoneny>(refreshMonenyView);
         // Sends one event at once so the coin text shows the total as soon as the panel opens.

@@ -201,6 +201,7 @@ public class PlayTests : GameTest
         StartGame();
         var hero = Object.FindObjectOfType<LeadingPersonComponent>();
         Click("openShop_But");
+        Assert.Contains("playShopPanel/page/skinGrid(Clone) [on]", Show());
 
         Click("randUnlock");
         Assert.Contains("Tooltip(Clone)/Text: 钱不够了", Show());
