@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using Object = UnityEngine.Object;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
@@ -65,6 +66,9 @@ public static class Program
                 Input.SimulateTouch(screen);
                 EngineLoop.Frame(FrameTime);
                 break;
+            case "drag":
+                Drag(string.Join(" ", words[1..^1]), Parse(words[^1]));
+                break;
             case "wait":
                 Wait(Parse(words[1]));
                 break;
@@ -108,6 +112,30 @@ public static class Program
             return;
         }
         target.Press();
+        EngineLoop.Frame(FrameTime);
+    }
+
+    /// <summary>
+    /// A drag across the first active object of that name, from its screen point to dx pixels right
+    /// of it, handed to the drag handler on it or on its nearest parent, as the EventSystem finds it.
+    /// </summary>
+    public static void Drag(string name, float dx)
+    {
+        var target = Hierarchy().FirstOrDefault(t => t.gameObject.activeInHierarchy && t.name == name);
+        IDragHandler handler = null;
+        for (var t = target; t != null && handler == null; t = t.parent)
+        {
+            handler = t.GetComponent<IDragHandler>();
+        }
+        if (handler == null)
+        {
+            Console.WriteLine("nothing to drag: " + name);
+            return;
+        }
+        Vector2 start = target.position;
+        var data = new PointerEventData(EventSystem.current) { pressPosition = start, position = start + new Vector2(dx, 0) };
+        handler.OnDrag(data);
+        (handler as IEndDragHandler)?.OnEndDrag(data);
         EngineLoop.Frame(FrameTime);
     }
 

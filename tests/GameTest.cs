@@ -51,6 +51,11 @@ public abstract class GameTest : IDisposable
         Program.Click(name, n);
     }
 
+    protected static void Drag(string name, float dx)
+    {
+        Program.Drag(name, dx);
+    }
+
     protected static void Tap(float x, float y)
     {
         Program.Run(FormattableString.Invariant($"tap {x} {y}"));

@@ -226,6 +226,21 @@ public class PlayTests : GameTest
     }
 
     [Fact]
+    public void ShopPagesTurnOneASwipeWithinThePages()
+    {
+        StartGame();
+        Click("openShop_But");
+        var pages = GameObject.Find("playShopPanel").transform;
+
+        foreach (var (dx, x) in new[] { (-200f, -600f), (-200f, -600f), (150f, 0f), (150f, 0f) })
+        {
+            Drag("playShopPanel", dx);
+            Wait(0.4f);
+            Assert.Equal(x, pages.localPosition.x);
+        }
+    }
+
+    [Fact]
     public void SoundEffectsReuseTheirSourcesAndMuteStopsThem()
     {
         StartGame();

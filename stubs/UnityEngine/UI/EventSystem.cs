@@ -1,4 +1,4 @@
-// Stand-in for Unity's EventSystem (not the engine): it keeps the selected object; the start's clicks go through Selectable.Press.
+// Stand-in for Unity's EventSystem, IDragHandler, IEndDragHandler and PointerEventData (not the engine): it keeps the selected object; the start's clicks go through Selectable.Press, its drags call the handlers.
 namespace UnityEngine.EventSystems
 {
     public class EventSystem : MonoBehaviour
@@ -27,5 +27,29 @@ namespace UnityEngine.EventSystems
         {
             currentSelectedGameObject = selected;
         }
+    }
+
+    public interface IDragHandler
+    {
+        void OnDrag(PointerEventData eventData);
+    }
+
+    public interface IEndDragHandler
+    {
+        void OnEndDrag(PointerEventData eventData);
+    }
+
+    public class PointerEventData
+    {
+        public PointerEventData(EventSystem eventSystem)
+        {
+        }
+
+        /// <summary>
+        /// The pointer's screen point now, and where it was pressed.
+        /// </summary>
+        public Vector2 position { get; set; }
+
+        public Vector2 pressPosition { get; set; }
     }
 }
