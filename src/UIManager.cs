@@ -162,6 +162,7 @@ public class UIManager : AlveVioSingle<UIManager>
         {
             Stack.Pop();
             Destroy(ui.gameObject);
+            ExistUI.Remove(ui.GetType());
         }
     }
 }

@@ -77,6 +77,8 @@ public class RuleTests : GameTest
         Assert.True(shop != null);
         Assert.True(home == null);
         Assert.False(props.gameObject.activeSelf);
+        ui.OpenUI<HomePanel>();
+        Assert.Contains("HomePanel(Clone)/level_text: 第1关", Show());
     }
 
     [Fact]
