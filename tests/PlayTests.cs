@@ -221,23 +221,32 @@ public class PlayTests : GameTest
 
         Click("enemyToggle");
         Assert.Contains("enemyShopPanel/page/skinGrid(Clone) [on]", Show());
+        Assert.Equal("200(Clone)", Object.FindObjectOfType<BadPersonComponent>().GetComponentInChildren<Animator>().name);
         Click("closePanelBut");
         Assert.DoesNotContain("ShopPanel", Show());
     }
 
     [Fact]
-    public void ShopPagesTurnOneASwipeWithinThePages()
+    public void ShopPagesTurnOneASwipeAndSkin106DressesTheHeroAndTheModel()
     {
         StartGame();
+        var hero = Object.FindObjectOfType<LeadingPersonComponent>();
         Click("openShop_But");
+        for (int i = 0; i < 6; i++)
+        {
+            Click("adUnlock");
+        }
         var pages = GameObject.Find("playShopPanel").transform;
 
-        foreach (var (dx, x) in new[] { (-200f, -600f), (-200f, -600f), (150f, 0f), (150f, 0f) })
+        foreach (var (dx, x) in new[] { (150f, 0f), (150f, 0f), (-200f, -600f), (-200f, -600f) })
         {
             Drag("playShopPanel", dx);
             Wait(0.4f);
             Assert.Equal(x, pages.localPosition.x);
         }
+        Click("skinGrid(Clone)", 7);
+        Assert.Equal("106(Clone)", hero.GetComponentInChildren<Animator>().name);
+        Assert.Equal(2, Object.FindObjectsOfType<Animator>().Count(a => a.name == "106(Clone)"));
     }
 
     [Fact]
