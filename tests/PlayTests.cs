@@ -113,6 +113,7 @@ public class PlayTests : GameTest
         Wait(2);
 
         Assert.Contains("loseShowBut/restart [button]", Show());
+        Assert.DoesNotContain("testRestart", Show());
         Assert.Equal(1, GameManager.LoseNum);
         Assert.Contains("FailLevel 1", Analytics.Calls);
         Assert.Equal(1, Saved.GameLevel);
@@ -129,11 +130,15 @@ public class PlayTests : GameTest
         Assert.Contains("Tooltip(Clone)/Text: 等一会在点我！", Show());
         Wait(2);
         GameManager.LoseNum = 3;
+        Click("GoHome");
+        Click("Start");
+        Wait(0.5f);
+        Assert.True(GameObject.Find("jump").transform.localScale.x > 1.05f);
         Click("jump");
         Assert.Contains("PlayingPanel(Clone)/level_text: 第2关", Show());
         Assert.Equal(2, Saved.GameLevel);
         Wait(0.5f);
-        Assert.True(GameObject.Find("jump").transform.localScale.x > 1.05f);
+        Assert.Equal(Vector3.one, GameObject.Find("jump").transform.localScale);
 
         Click("GoHome");
         Assert.Contains("HomePanel(Clone)/level_text: 第2关", Show());
@@ -196,6 +201,7 @@ public class PlayTests : GameTest
         StartGame();
         var hero = Object.FindObjectOfType<LeadingPersonComponent>();
         Click("openShop_But");
+        Assert.Contains("playShopPanel/page/skinGrid(Clone) [on]", Show());
 
         Click("randUnlock");
         Assert.Contains("Tooltip(Clone)/Text: 钱不够了", Show());
@@ -215,8 +221,32 @@ public class PlayTests : GameTest
 
         Click("enemyToggle");
         Assert.Contains("enemyShopPanel/page/skinGrid(Clone) [on]", Show());
+        Assert.Equal("200(Clone)", Object.FindObjectOfType<BadPersonComponent>().GetComponentInChildren<Animator>().name);
         Click("closePanelBut");
         Assert.DoesNotContain("ShopPanel", Show());
+    }
+
+    [Fact]
+    public void ShopPagesTurnOneASwipeAndSkin106DressesTheHeroAndTheModel()
+    {
+        StartGame();
+        var hero = Object.FindObjectOfType<LeadingPersonComponent>();
+        Click("openShop_But");
+        for (int i = 0; i < 6; i++)
+        {
+            Click("adUnlock");
+        }
+        var pages = GameObject.Find("playShopPanel").transform;
+
+        foreach (var (dx, x) in new[] { (150f, 0f), (150f, 0f), (-200f, -600f), (-200f, -600f) })
+        {
+            Drag("playShopPanel", dx);
+            Wait(0.4f);
+            Assert.Equal(x, pages.localPosition.x);
+        }
+        Click("skinGrid(Clone)", 7);
+        Assert.Equal("106(Clone)", hero.GetComponentInChildren<Animator>().name);
+        Assert.Equal(2, Object.FindObjectsOfType<Animator>().Count(a => a.name == "106(Clone)"));
     }
 
     [Fact]
