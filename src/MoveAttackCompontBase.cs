@@ -57,8 +57,8 @@ public abstract class MoveAttackCompontBase : ComponentBase, IDeath
     }
 }
 /// <summary>
-/// Walks along local right and turns when it reaches a wall, a brick or iron, or, if enabled, the
-/// edge of a gap.
+/// Walks along x at moveSpeed, facing -transform.right, and turns when it reaches a wall, a brick or
+/// iron, or, if enabled, the edge of a gap.
 /// </summary>
 public class LineMove : MoveAttackCompontBase
 {
