@@ -69,14 +69,8 @@ public abstract class GameTest : IDisposable
         var output = Console.Out;
         var text = new StringWriter();
         Console.SetOut(text);
-        try
-        {
-            work();
-        }
-        finally
-        {
-            Console.SetOut(output);
-        }
+        work();
+        Console.SetOut(output);
         return text.ToString();
     }
 

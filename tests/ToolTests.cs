@@ -74,9 +74,6 @@ public class ToolTests : GameTest
     public void SmallScriptsDoTheirWorkOnTheScene()
     {
         StartGame();
-        var log = new StringWriter();
-        var output = Console.Out;
-        Console.SetOut(log);
         var go = new GameObject("Wheel");
         go.SetActive(false);
         go.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new[] { Vector3.zero, Vector3.right, Vector3.up }, triangles = new[] { 0, 1, 2 } };
@@ -87,22 +84,24 @@ public class ToolTests : GameTest
         var wheel = go.AddComponent<ExampleWheelController>();
         wheel.motionVectorRenderer = go.AddComponent<MeshRenderer>();
         wheel.motionVectorRenderer.sharedMaterial = new Material();
-        go.SetActive(true);
-        Wait(0.05f);
-        body.angularVelocity = new Vector3(-20, 0, 0);
-        Wait(0.02f);
-        LogHelper.WhetherOpen = false;
-        LogHelper.Log("hidden");
-        LogHelper.WhetherOpen = true;
-        LogHelper.Log("shown");
-        GameObject.Find("UmengAndroidLifeCycleCallBack").SendMessage("OnApplicationPause", true);
-        Program.Quit();
-        Console.SetOut(output);
+        var log = Logged(() =>
+        {
+            go.SetActive(true);
+            Wait(0.05f);
+            body.angularVelocity = new Vector3(-20, 0, 0);
+            Wait(0.02f);
+            LogHelper.WhetherOpen = false;
+            LogHelper.Log("hidden");
+            LogHelper.WhetherOpen = true;
+            LogHelper.Log("shown");
+            GameObject.Find("UmengAndroidLifeCycleCallBack").SendMessage("OnApplicationPause", true);
+            Program.Quit();
+        });
 
-        Assert.Contains("(0.00, 0.00, 0.00)--(1.00, 0.00, 0.00)--(0.00, 1.00, 0.00)--", log.ToString());
-        Assert.Contains("0--1--2--", log.ToString());
-        Assert.DoesNotContain("hidden", log.ToString());
-        Assert.Contains("shown", log.ToString());
+        Assert.Contains("(0.00, 0.00, 0.00)--(1.00, 0.00, 0.00)--(0.00, 1.00, 0.00)--", log);
+        Assert.Contains("0--1--2--", log);
+        Assert.DoesNotContain("hidden", log);
+        Assert.Contains("shown", log);
         Assert.True(go.transform.position.x > 0 && go.transform.position.y > 0);
         Assert.Equal(100f, body.maxAngularVelocity);
         Assert.Equal(0.2f, wheel.motionVectorRenderer.material.GetFloat(Shader.PropertyToID("_MotionAmount")), 3);
