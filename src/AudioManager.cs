@@ -22,13 +22,12 @@ public class AudioManager : AlveVioSingle<AudioManager>
         }
         if (BgAudio == null)
         {
-            // The source and clip are set only on the first call. Later calls replay that same
-            // clip whatever bgname is passed.
+            // The source is made on the first call; each call sets the clip it names.
             BgAudio = gameObject.AddComponent<AudioSource>();
-            BgAudio.clip = Resources.Load<AudioClip>("Audio/"+bgname);
             BgAudio.loop = true;
             BgAudio.playOnAwake = true;
         }
+        BgAudio.clip = Resources.Load<AudioClip>("Audio/"+bgname);
         BgAudio.Play();
     }
     public void PauseBg()

@@ -19,7 +19,7 @@ public class CamarmTool : AlveVioSingle<CamarmTool>
     private Texture2D defaultTexture;
 
     /// <summary>
-    /// Levels waiting for a snapshot. Add throws if the same level is queued twice.
+    /// Levels waiting for a snapshot. A level queued again shows its snapshot on the latest image.
     /// </summary>
     private Dictionary<int, RawImage> toShowDic = new Dictionary<int, RawImage>();
     /// <summary>
@@ -55,7 +55,7 @@ public class CamarmTool : AlveVioSingle<CamarmTool>
               StopAllCoroutines();
               
               //记录
-              toShowDic.Add(level,iconImage);
+              toShowDic[level] = iconImage;
         
               //展示所有地图
               StartCoroutine(ShowAllMap(level));
@@ -139,8 +139,10 @@ public class CamarmTool : AlveVioSingle<CamarmTool>
         SaveToPng.SaveRenderTextureToPNG(texture2D, Application.dataPath + "/LevelsPNG/", stageLevel.ToString());
 
         
-        // Keeps the camera on the render texture for one more frame before detaching it.
+        // Keeps the camera on the render texture for one more frame before detaching and freeing it.
         yield return new WaitForEndOfFrame();
         previewCamera.targetTexture = null;
+        RenderTexture.active = null;
+        Destroy(renderTexture);
     }
 }

@@ -22,7 +22,7 @@ public class IcePitonCompont : ComponentBase
             return;
         }
         // Each child casts along the up axis. The first child that sees a valid target splits the
-        // cone: every child gets its own falling copy with gravity 20.
+        // cone once: every child gets its own falling copy with gravity 20.
         for (int i = 0; i < transform.childCount; i++)
         {
            var com=Physics2D.LinecastAll(transform.GetChild(i).position,transform.GetChild(i).position+transform.up*30).IsOrderComponentEnum(CanInfluenceComponent,out ComponentBase component);
@@ -39,6 +39,7 @@ public class IcePitonCompont : ComponentBase
                     iceFenmie.CanInfluenceComponent = CanInfluenceComponent;
                 }
                 IsCastDown = false;
+                break;
             }
         }
     }
@@ -53,11 +54,10 @@ public class IcePitonCompont : ComponentBase
     {
         base.InfluenceEnter(collision);
         var death=collision.GetComponent<ComponentBase>();
-        // This checks only that a ComponentBase exists; if it does not implement IDeath, the cast
-        // gives null and calling Death throws.
+        // A piece that cannot die is left as it is.
         if (death != null)
         {
-            (death as IDeath).Death();
+            (death as IDeath)?.Death();
         }
     }
 

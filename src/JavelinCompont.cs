@@ -28,9 +28,8 @@ public class JavelinCompont : ComponentBase
         // dir chooses which of the two colliders is active for the direction of flight.
         lifeC.enabled = dir;
         RigetC.enabled = !dir;
-        // All tweens share Id 1, so pausing by Id 1 in StopMove pauses every javelin in flight at
-        // once.
-        transform.DOPath(path, 1, PathType.CatmullRom, PathMode.Full3D, 10).SetLookAt(0).SetId(1).SetEase(Ease.Linear).OnComplete(() =>
+        // Each javelin's tween has the javelin as its id, so StopMove pauses this javelin alone.
+        transform.DOPath(path, 1, PathType.CatmullRom, PathMode.Full3D, 10).SetLookAt(0).SetId(this).SetEase(Ease.Linear).OnComplete(() =>
         {
             LeanPool.Despawn(gameObject);
         });
@@ -38,7 +37,7 @@ public class JavelinCompont : ComponentBase
 
     public void StopMove()
     {
-        DOTween.Pause(1);
+        DOTween.Pause(this);
         GetComponent<Rigidbody2D>().gravityScale = 1;
         GetComponent<Collider2D>().isTrigger = false;
         // The destroyed object is not despawned, so it does not go back to the pool.

@@ -110,18 +110,19 @@ public class JavelinWeapon : WeaponBase
     bool CurveJudge(Vector3[] points, out ComponentBase component)
     {
         int DectectionNumber = 0;
-        Collider2D temp;
+        Collider2D temp, last = null;
         component = null;
         for (int i = 0; i < points.Length; i++)
         {
             temp = Physics2D.OverlapPoint(points[i]);
             Debug.Log(temp != null ? temp.name : "空");
-            if (temp != null)
+            if (temp != null && temp != last)
             {
                 DectectionNumber++;
+                last = temp;
             }
             // A hit counts only when the second collider touched along the path can be attacked.
-            // An attackable first collider is passed over.
+            // The first one, where the path leaves the thrower, is passed over.
             if (ComponentTool.IsComponentEnum(temp, CanAttackComponent) && DectectionNumber == 2)
             {
                 component = temp.GetComponent<ComponentBase>();

@@ -11,7 +11,7 @@ public class JsonTool
     public static void Save<T>(T jsonclass, string path = null)
     {
         var json = JsonUtility.ToJson(jsonclass);
-        PlayerPrefs.SetString(typeof(T).Name, json);
+        PlayerPrefs.SetString(path ?? typeof(T).Name, json);
     }
     /// <summary>
     /// 读取存储数据

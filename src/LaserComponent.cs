@@ -19,14 +19,15 @@ public class LaserComponent : OnOrOffComponentBase
         if (ComponentTool.IsComponentEnum(Physics2D.LinecastAll(transform.position, transform.position + transform.up * 33), CanTriggerEnum, out ComponentBase component))
         {
             var tran = component.transform.position - transform.position;
-            // Picks the world axis for the beam length, so the beam must point along x or along y.
-            if (transform.TransformDirection(transform.up).x != 0)
+            // Picks the world axis for the beam length, so the beam must point along x or along y;
+            // the offset on that axis, signed by the beam's own direction, is how far ahead it is.
+            if (transform.up.x != 0)
             {
-                dir = tran.x;
+                dir = tran.x * transform.up.x;
             }
             else
             {
-                dir = tran.y;
+                dir = tran.y * transform.up.y;
             }
 
             // The flame scale is twice the distance, e.g. a block 4 units away gives a y scale of

@@ -198,6 +198,7 @@ public class LeadingPersonComponent : LineMove, IEquipBalloon
     public void EquipWeapon(AttackEnum attackEnum)
     {
         _attackEnum = attackEnum;
+        AttackOne = false;
 
         if (weapon != null)
         {
@@ -218,7 +219,7 @@ public class LeadingPersonComponent : LineMove, IEquipBalloon
                 break;
             case AttackEnum.PlayerJavelin:
                 // The javelin sets a one-shot flag, so 0.6 s after an attack the player goes back
-                // to no weapon.
+                // to no weapon; equipping any weapon clears it first.
                 AttackOne = true;
                  weapon = new GameObject("JavelinWeapon" , new Type[] { typeof(LineRenderer)}).AddComponent<JavelinWeapon>();
                 (weapon as JavelinWeapon).SynsT = this.镖枪投出延时时间;
@@ -246,8 +247,6 @@ public class LeadingPersonComponent : LineMove, IEquipBalloon
             {
                 if (AttackOne)
                 {
-                    // The flag is never cleared here, so after a javelin even later weapons are
-                    // dropped after one attack.
                     this.EquipWeapon(AttackEnum.Null);
                 }
             });

@@ -9,8 +9,8 @@ public class RotationDoorComponent : OnOrOffComponentBase
         if (onoroff)
         {
             // Only the "on" signal turns the door; an "off" signal leaves it where it is. The
-            // tween runs for one second at a constant rate.
-            gameObject.transform.DORotate(new Vector3(1, 1, EndRotation), 1).SetEase(Ease.Linear);
+            // tween runs for one second at a constant rate and turns the door about z alone.
+            gameObject.transform.DORotate(new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, EndRotation), 1).SetEase(Ease.Linear);
         }
     }
 }

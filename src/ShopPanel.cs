@@ -119,14 +119,14 @@ public class ShopPanel : BaseUI
     }
     private void GenerateGrid()
     {
-        // Page 0 already exists in the layout, and each pass clones it to add one more page. Count
-        // / 6 extra pages gives Count / 6 + 1 pages in all, e.g. 13 skins give 3 pages, while
-        // exactly 12 skins give an empty third page.
-        for (int i = 1; i <= GameConfigManager.Get.ShopSkinConfig.PlayskinConfigs.Count / 6; i++)
+        // Page 0 already exists in the layout, and each pass clones it to add one more page. (Count
+        // - 1) / 6 extra pages gives one page per six skins, e.g. 13 skins give 3 pages and 12
+        // give 2.
+        for (int i = 1; i <= (GameConfigManager.Get.ShopSkinConfig.PlayskinConfigs.Count - 1) / 6; i++)
         {
             Instantiate(playShopPanel.GetComponentInChildren<LayoutGroup>().transform.GetChild(0), playShopPanel.GetComponentInChildren<LayoutGroup>().transform);
         }
-        for (int i = 1; i <= GameConfigManager.Get.ShopSkinConfig.EnemyskinConfigs.Count / 6; i++)
+        for (int i = 1; i <= (GameConfigManager.Get.ShopSkinConfig.EnemyskinConfigs.Count - 1) / 6; i++)
         {
             Instantiate(enemyShopPanel.GetComponentInChildren<LayoutGroup>().transform.GetChild(0), enemyShopPanel.GetComponentInChildren<LayoutGroup>().transform);
         }
@@ -141,8 +141,8 @@ public class ShopPanel : BaseUI
             PlaySkinConfigGird.Add(skinConfig, skinGrid_Item);
             count++;
         }
-        // The page count here must match the number of pages made above, Count / 6 + 1.
-        playShopPanel.GetComponentInChildren<ScrollPageTool>().InitManager(GameConfigManager.Get.ShopSkinConfig.PlayskinConfigs.Count / 6+1, 1, 0);
+        // The page count here must match the number of pages made above, (Count - 1) / 6 + 1.
+        playShopPanel.GetComponentInChildren<ScrollPageTool>().InitManager((GameConfigManager.Get.ShopSkinConfig.PlayskinConfigs.Count - 1) / 6+1, 1, 0);
         count = 0;
         foreach (var skinConfig in GameConfigManager.Get.ShopSkinConfig.EnemyskinConfigs)
         {
@@ -151,7 +151,7 @@ public class ShopPanel : BaseUI
             EnemySkinConfigGird.Add(skinConfig, skinGrid_Item);
             count++;
         }
-        enemyShopPanel.GetComponentInChildren<ScrollPageTool>().InitManager(GameConfigManager.Get.ShopSkinConfig.EnemyskinConfigs.Count / 6+1, 1, 0);
+        enemyShopPanel.GetComponentInChildren<ScrollPageTool>().InitManager((GameConfigManager.Get.ShopSkinConfig.EnemyskinConfigs.Count - 1) / 6+1, 1, 0);
     }
 
     /// <summary>

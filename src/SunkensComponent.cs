@@ -34,7 +34,7 @@ public class SunkensComponent : OnOrOffComponentBase
         if (onoroff)
         {
             // On, the spikes rise 0.06 over half a second.
-            transform.DOMoveY(transform.localPosition.y + 0.06f, 0.5f);
+            transform.DOMoveY(transform.position.y + 0.06f, 0.5f);
         }
     }
     public override void Dispose()

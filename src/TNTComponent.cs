@@ -36,6 +36,7 @@ public class TNTComponent : OnOrOffComponentBase
         // The effect is pooled and sent back to the pool after 2 s. It spawns 2 up and 4 toward
         // the camera from the crate.
         LeanPool.Despawn(LeanPool.Spawn(ExplodeFpx, transform.position + new Vector3(0, 2, 4), Quaternion.identity), 2);
+        AlveVioSingle<AudioManager>.Get.PlaySound("爆炸");
         Collider2D[] collider2Ds = Physics2D.OverlapCircleAll(transform.position, scope);
         if (collider2Ds.Length != 0)
         {
@@ -54,7 +55,6 @@ public class TNTComponent : OnOrOffComponentBase
                     || (!canORno && !NoInfluenceComponent.Contains(component.componentEnum)))
                 {
 
-                    AlveVioSingle<AudioManager>.Get.PlaySound("爆炸");
                     // iszha is set only when something in range is affected. With no matching
                     // target, a later call can still run the scan again.
                     iszha = true;
@@ -68,7 +68,11 @@ public class TNTComponent : OnOrOffComponentBase
                             Vector3.Distance(item.transform.position, tntpos) / 20))
                             .Subscribe(_ =>
                       {
-                          (component as IDeath).Death();
+                          // A target already gone, or dead by another blast, is left alone.
+                          if (component != null && !(component as IDeath).IsDes)
+                          {
+                              (component as IDeath).Death();
+                          }
                       });
                     }
                     else if (component.componentEnum == ComponentEnum.TNT)

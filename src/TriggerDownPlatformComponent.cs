@@ -8,16 +8,17 @@ public class TriggerDownPlatformComponent : ComponentBase
     bool canMove;
 
     /// <summary>
-    /// Each collision restarts the tween. Duration is distance/2, so the platform moves at 2 units
-    /// per second.
+    /// Each collision kills the running tween and starts another. Duration is distance/2, so the
+    /// platform moves at 2 units per second.
     /// </summary>
     public override void CollisionEnter()
     {
         base.CollisionEnter();
         canMove = true;
 
+        DOTween.Kill(this);
         transform.DOMove(TargetPoint.position,
-         Vector3.Distance(TargetPoint.position, transform.position) / 2);
+         Vector3.Distance(TargetPoint.position, transform.position) / 2).SetId(this);
     }
 
     void OnDrawGizmos()

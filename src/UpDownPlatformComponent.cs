@@ -41,9 +41,9 @@ public class UpDownPlatformComponent : MoveAttackCompontBase
     {
         Vector3 pos = transform.position;
 
-        pos = new Vector2(
+        pos = new Vector3(
             transform.position.x + moveSpeed * Time.deltaTime,
-            transform.position.y + yMoveSpeed * Time.deltaTime);
+            transform.position.y + yMoveSpeed * Time.deltaTime, transform.position.z);
         transform.position = pos;
 
         // Both axes reverse together as soon as any probe point hits the "soil" layer.

@@ -60,10 +60,11 @@ public class WaterComponent : ComponentBase
             if (!ComponentTool.IsComponentEnum(collider2Ds, CanTriggerEnum, gameObject))
             {
                 Debug.Log("判断的位置" + (Points[0].position + new Vector3(0, 1, 0)).ToString());
-                // A point within 0.2 of one already claimed blocks the spread. The direction flag
-                // stays unset, so the check repeats on later steps.
+                // A point within 0.2 of one already claimed is water already, so this direction is
+                // done and the next step tries the next one.
                 if (HavePoint(Points[0].position + new Vector3(0, 1, 0)))
                 {
+                    up = true;
                     return;
                 }
                 WaterPoints.ReferrerPoint.Add(Points[0].position + new Vector3(0, 1, 0));
@@ -92,6 +93,7 @@ public class WaterComponent : ComponentBase
                 // the probe point that was checked.
                 if (HavePoint(Points[0].position + new Vector3(0, -1, 0)))
                 {
+                    down = true;
                     return;
                 }
                 WaterPoints.ReferrerPoint.Add(Points[0].position + new Vector3(0, -1, 0));
@@ -121,6 +123,7 @@ public class WaterComponent : ComponentBase
                 Debug.Log("判断的位置" + (Points[0].position + new Vector3(-1, 0, 0)).ToString());
                 if (HavePoint(Points[0].position + new Vector3(-1, 0, 0)))
                 {
+                    lift = true;
                     return;
                 }
                 WaterPoints.ReferrerPoint.Add(Points[0].position + new Vector3(-1, 0, 0));
@@ -145,6 +148,7 @@ public class WaterComponent : ComponentBase
             {
                 if (HavePoint(Points[0].position + new Vector3(1, 0, 0)))
                 {
+                    right = true;
                     return;
                 }
                 WaterPoints.ReferrerPoint.Add(Points[0].position + new Vector3(1, 0, 0));

@@ -109,6 +109,7 @@ public class HeroTests : GameTest
     {
         StartGame();
         var hero = Hero();
+        var levelBad = Object.FindObjectOfType<BadPersonComponent>();
         var pickup = Piece<PickupWeaponComponent>(ComponentEnum.可拾取的装备, 0, -3, p => p.WeaponId = AttackEnum.PlayerNear2);
         Wait(0.1f);
         Assert.True(pickup == null);
@@ -125,6 +126,18 @@ public class HeroTests : GameTest
         Assert.True(far.IsDes);
         Assert.Equal(AttackEnum.Null, hero.AttackEnum);
         Assert.Null(hero.GetComponentInChildren<JavelinWeapon>());
+
+        Wait(1);
+        hero.GetComponent<BoxCollider2D>().size = new Vector2(1.2f, 0.9f);
+        hero.EquipWeapon(AttackEnum.PlayerJavelin);
+        var behindAWideHero = Piece<BadPersonComponent>(ComponentEnum.坏人, 5.35f, -1.7f);
+        Wait(1.4f);
+        Assert.True(behindAWideHero.IsDes);
+
+        hero.EquipWeapon(AttackEnum.PlayerLong);
+        Wait(1.5f);
+        Assert.True(levelBad.IsDes);
+        Assert.Equal(AttackEnum.PlayerLong, hero.AttackEnum);
     }
 
     [Fact]

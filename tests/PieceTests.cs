@@ -51,7 +51,7 @@ public class PieceTests : GameTest
 
         Assert.True(bullet == null && tnt == null && chained == null && wall == null);
         Assert.True(bad == null);
-        Assert.True(wood != null && iron != null);
+        Assert.True(wood == null && iron != null);
         var names = Object.FindObjectsOfType<Transform>().Select(t => t.name).ToList();
         Assert.Equal(4, names.Count(n => n == "木头碎块1(Clone)"));
         Assert.Equal(2, names.Count(n => n == "爆炸特效(Clone)"));
@@ -68,17 +68,30 @@ public class PieceTests : GameTest
         var punched = Object.Instantiate(bad.gameObject, new Vector3(43, -0.45f, 0), Quaternion.identity, level).GetComponent<BadPersonComponent>();
         var tnt = Piece<TNTComponent>(TNT, 32, 0, t => t.ExplodeFpx = Resources.Load<GameObject>("texiao/爆炸特效"));
         var door = Piece<RotationDoorComponent>(墙, 34, 0, d => d.EndRotation = 90);
-        var spikes = Piece<SunkensComponent>(地刺, 36, 0, s => s.CanInfluenceComponent = new List<ComponentEnum> { 坏人 });
-        var flame = new GameObject("HuoYanEff").transform;
-        var laser = Piece<LaserComponent>(激光, 38, 0, l =>
+        var raised = new GameObject("raised").transform;
+        raised.SetParent(level);
+        raised.position = new Vector3(0, 1, 0);
+        var spikes = Piece<SunkensComponent>(地刺, 36, 0, s =>
         {
+            s.transform.SetParent(raised);
+            s.CanInfluenceComponent = new List<ComponentEnum> { 坏人 };
+        });
+        LaserComponent Laser(float x, float y, float turn, Transform flame) => Piece<LaserComponent>(激光, x, y, l =>
+        {
+            l.transform.eulerAngles = new Vector3(0, 0, turn);
             l.HuoYanEff = flame;
             flame.SetParent(l.transform, false);
             l.CanTriggerEnum = new List<ComponentEnum> { 墙 };
             l.CanInfluenceComponent = new List<ComponentEnum> { 坏人 };
         });
+        var flame = new GameObject("HuoYanEff").transform;
+        var laser = Laser(38, 0, 0, flame);
         Piece<ComponentBase>(墙, 38, 4);
         var lasered = Piece<ComponentBase>(坏人, 38, 2);
+        var leftFlame = new GameObject("HuoYanEff").transform;
+        var leftLaser = Laser(47, 3, 90, leftFlame);
+        Piece<ComponentBase>(墙, 43, 3);
+        var leftLasered = Piece<ComponentBase>(坏人, 45, 3);
         var gloves = new GameObject("拳套").transform;
         gloves.SetParent(level);
         gloves.position = new Vector3(40, 0, 0);
@@ -100,11 +113,11 @@ public class PieceTests : GameTest
         {
             new GameObject("polySurface7").transform.SetParent(s.transform, false);
             s.CanInfluenceComponent = new List<ComponentEnum> { 好人 };
-            s.OffComponentBases = new List<OnOrOffComponentBase> { tnt, door, spikes, laser, glove };
+            s.OffComponentBases = new List<OnOrOffComponentBase> { tnt, door, spikes, laser, leftLaser, glove };
         });
         Wait(1);
 
-        Assert.True(tnt != null && spiked != null && punched != null && lasered != null);
+        Assert.True(tnt != null && spiked != null && punched != null && lasered != null && leftLasered != null);
         Assert.False(flame.gameObject.activeSelf);
         Assert.Equal(1, stick.localScale.y);
 
@@ -112,9 +125,10 @@ public class PieceTests : GameTest
         spiked.transform.position = new Vector3(36, 1, 0);
         Wait(1.2f);
 
-        Assert.True(tnt == null && spiked == null && punched == null && lasered == null);
+        Assert.True(tnt == null && spiked == null && punched == null && lasered == null && leftLasered == null);
         Assert.True(flame.gameObject.activeSelf);
         Assert.Equal(8, flame.localScale.y, 3);
+        Assert.Equal(8, leftFlame.localScale.y, 3);
         Assert.Equal(90, door.transform.eulerAngles.z, 3);
         Assert.Equal(0.06f, spikes.transform.position.y, 3);
         Assert.Equal(-0.095f, switcher.transform.Find("polySurface7").localPosition.y, 3);
@@ -150,8 +164,8 @@ public class PieceTests : GameTest
             p.transform.eulerAngles = new Vector3(0, 0, 180);
             p.GetComponent<BoxCollider2D>().size = new Vector2(2, 0.2f);
             p.CanTriggerEnum = new List<ComponentEnum> { 坏人 };
-            p.CanInfluenceComponent = new List<ComponentEnum> { 坏人 };
-            foreach (var x in new[] { -0.2f, 0.2f })
+            p.CanInfluenceComponent = new List<ComponentEnum> { 坏人, 地板 };
+            foreach (var x in new[] { -0.2f, 0.9f })
             {
                 var shard = new GameObject("shard", typeof(Rigidbody2D), typeof(BoxCollider2D)).transform;
                 shard.SetParent(p.transform, false);
@@ -160,8 +174,9 @@ public class PieceTests : GameTest
                 shard.GetComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.3f);
             }
         });
-        Wait(0.5f);
+        var log = Logged(() => Wait(0.5f));
 
+        Assert.DoesNotContain("Exception", log);
         Assert.True(burnt == null && sheltered != null);
         Assert.Equal(1.25f, flame.localScale.z, 3);
         Assert.Equal(5.1f / 10.2f * 0.4f, fengP.localScale.x, 3);
@@ -242,7 +257,7 @@ public class PieceTests : GameTest
         var level = Object.FindObjectOfType<GameLevelController>().transform;
         var waters = new GameObject("水父物体").transform;
         waters.SetParent(level);
-        foreach (var (x, y) in new[] { (110, 1), (111, 1), (110, -1), (111, -1), (109, 0), (112, 0) })
+        foreach (var (x, y) in new[] { (110, 2), (111, 2), (112, 1), (113, 0), (112, -1), (111, -1), (110, -1), (109, 0), (109, 1) })
         {
             Piece<ComponentBase>(墙, x, y);
         }
@@ -281,7 +296,7 @@ public class PieceTests : GameTest
 
         Assert.True(bad == null);
         var cells = Object.FindObjectsOfType<WaterComponent>().Select(w => (Mathf.RoundToInt(w.transform.position.x), Mathf.RoundToInt(w.transform.position.y))).Distinct().OrderBy(p => p);
-        Assert.Equal(new[] { (110, 0), (111, 0) }, cells);
+        Assert.Equal(new[] { (110, 0), (110, 1), (111, 0), (111, 1), (112, 0) }, cells);
     }
 
     [Fact]
@@ -319,6 +334,9 @@ public class PieceTests : GameTest
         javelin.transform.position = new Vector3(150, 1, 0);
         Wait(0.05f);
         javelin.StartCoroutine(javelin.MovePath(new[] { new Vector3(150, 1, 0), new Vector3(153, 1, 0), new Vector3(156, 1, 0) }, true));
+        var other = LeanPool.Spawn(Resources.Load<GameObject>("镖枪")).GetComponent<JavelinCompont>();
+        other.transform.position = new Vector3(150, 5, 0);
+        other.StartCoroutine(other.MovePath(new[] { new Vector3(150, 5, 0), new Vector3(153, 5, 0), new Vector3(156, 5, 0) }, true));
         Wait(0.8f);
 
         Assert.True(speared == null);
@@ -328,6 +346,7 @@ public class PieceTests : GameTest
         Wait(0.5f);
 
         Assert.True(javelin == null);
+        Assert.True(other.transform.position.x > 155.9f && !other.gameObject.activeSelf);
     }
 
     [Fact]

@@ -182,6 +182,8 @@ public class RuleTests : GameTest
         Assert.Equal((77, 5, 1), (saved.Moneny, saved.GameLevel, saved.UpperLevelID));
         var fresh = JsonTool.Read<GameData>("missing");
         Assert.Equal((0, 1, 100), (fresh.Moneny, fresh.GameLevel, fresh.PlayCurrSkinID));
+        JsonTool.Save(new GameData { Moneny = 12 }, "slot");
+        Assert.Equal(12, JsonTool.Read<GameData>("slot").Moneny);
     }
 
     [Fact]

@@ -14,6 +14,7 @@ public class ToolTests : GameTest
         StartGame();
 
         var panel = UIManager.Get.OpenUI<LevlesToolPanel>();
+        CamarmTool.Get.SetTextureByLevel(119, panel.go.transform.GetChild(0).GetComponent<RawImage>());
         Wait(0.15f);
 
         var buttons = panel.go.GetComponentsInChildren<RawImage>();
